@@ -1,0 +1,17 @@
+using GoogleMobileAds.Common;
+using GoogleMobileAds.Common.DummyClients;
+
+
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// The types of native ads.
+    /// </summary>
+    public enum NativeAdType
+    {
+        /// <summary>
+        /// Template ad unit defined by the publisher.
+        /// </summary>
+        CustomTemplate
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Member names are spelled like shader property names, leading underscore included.
+/// </summary>
+public enum RFX4_TextureShaderProperties
+{
+	_MainTex,
+	_DistortTex,
+	_Mask,
+	_Cutout,
+	_CutoutTex,
+	_Bump,
+	_BumpTex,
+	_EmissionTex
+}
