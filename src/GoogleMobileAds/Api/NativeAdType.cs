@@ -1,5 +1,4 @@
 using GoogleMobileAds.Common;
-using GoogleMobileAds.Common.DummyClients;
 
 
 namespace GoogleMobileAds.Api

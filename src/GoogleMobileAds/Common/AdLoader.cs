@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using GoogleMobileAds.Api;
 using UnityEngine;
-using UnityEngine.Networking;
 
 
 namespace GoogleMobileAds.Common
