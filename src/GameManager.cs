@@ -54,6 +54,8 @@ public class GameManager : MonoBehaviour
         target_count = 0;
         // Picks 5 distinct indices out of 10 cars and places them at positions 0 to 4; Cars needs
         // 10 entries and positions 5.
+        // CamGetPlayer.cars holds them by slot, so cars[car_no] is the car whose turn it is.
+        CamGetPlayer.cars = new GameObject[5];
         for (int j = 0; j < 5; j++)
         {
             int temp_rand1 = -1;
@@ -74,6 +76,7 @@ public class GameManager : MonoBehaviour
             }
             Cars[temp_rand1].gameObject.SetActive(true);
             Cars[temp_rand1].transform.position = positions[j].transform.position;
+            CamGetPlayer.cars[j] = Cars[temp_rand1];
         }
         spawn();
     }
