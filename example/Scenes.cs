@@ -134,8 +134,7 @@ public static class Scenes
 	static void GamePlayScene ()
 	{
 		Make<AdsShower> ("AdsShower");
-		var gm = Make<GameManager> ("GameManager");
-		gm.tag = "gm";
+		var gm = Make ("GameManager", tag: "gm").AddComponent<GameManager> ();
 		gm.points = Heights;
 		gm.button_click = gm.gameObject.AddComponent<AudioSource> ();
 		gm.positions = Enumerable.Range (0, 5).Select (i => Make ("Position " + i)).ToArray ();

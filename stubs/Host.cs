@@ -60,6 +60,7 @@ namespace UnityEngine
 		/// </summary>
 		public static void Load (string name)
 		{
+			var build = scenes.First (s => s.name == name).build;
 			pending = null;
 			foreach (var g in objects.Where (g => !Kept (g)).ToArray ())
 				Kill (g);
@@ -67,7 +68,7 @@ namespace UnityEngine
 			SceneName = name;
 			int first = objects.Count;
 			building = true;
-			scenes.First (s => s.name == name).build ();
+			build ();
 			building = false;
 			foreach (var g in objects.Skip (first).ToArray ())
 				if (g.activeInHierarchy)
