@@ -183,8 +183,8 @@ public class GameManager : MonoBehaviour
             // 3 hits out of 5 pass; 5, 4 and 3 map to 3, 2 and 1 stars.
             if (target_count >= 3)
             {
-				// The stored stars change only when target_count exceeds the saved value.
-				if(target_count>PlayerPrefs.GetInt ("lvlstar"+lvl_no)){
+				// The stored stars change only when the stars won (target_count - 2) exceed the saved value.
+				if(target_count-2>PlayerPrefs.GetInt ("lvlstar"+lvl_no)){
 					if(target_count==5){
 						Debug.Log ("5");
 						PlayerPrefs.SetInt ("lvlstar"+lvl_no,3);
@@ -388,6 +388,7 @@ public class GameManager : MonoBehaviour
         {
             LevelSelection.lvl--;
             temp = LevelSelection.lvl;
+            PlayerPrefs.SetInt("temp", temp);
             lvl_no = temp;
 
 

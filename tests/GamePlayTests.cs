@@ -170,7 +170,7 @@ public class GamePlayTests : GameTest
 		PlayerPrefs.SetInt ("levelunlock", 1);
 		PlayerPrefs.SetInt ("lvlstar0", 3);
 		Run ("load GamePlay");
-		Turns (100, 100, 100, 40, 40);
+		Turns (100, 100, 100, 100, 40);
 		Assert.Equal (3, PlayerPrefs.GetInt ("lvlstar0"));
 		Assert.Equal (3, StarsShown ());
 		Assert.Equal (1, PlayerPrefs.GetInt ("levelunlock"));
@@ -233,11 +233,15 @@ public class GamePlayTests : GameTest
 	}
 
 	[Fact]
-	public void NextLevelAfterACompletedLevelPlaysTheNextOne ()
+	public void NextLevelAfterACompletedLevelPlaysTheNextOneAndRestartReplaysThatOne ()
 	{
 		Run ("load GamePlay");
 		Turns (100, 100, 100, 100, 100);
 		Run ("tap NextLevel", "wait 0.1");
+		Assert.Equal ("Jump Upto 350 ft With Minimum 3 Vehicles to Complete The Challenge", Challenge ());
+		Assert.Equal (1, GameManager.lvl_no);
+		Turns (100, 100, 100, 100, 100);
+		Run ("tap restart_lvlcomp", "wait 0.1");
 		Assert.Equal ("Jump Upto 350 ft With Minimum 3 Vehicles to Complete The Challenge", Challenge ());
 		Assert.Equal (1, GameManager.lvl_no);
 	}
