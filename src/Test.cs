@@ -16,9 +16,12 @@ public class Test : MonoBehaviour
     private float valY;
     private float valX;
     private float valZ;
+    // The start position; each slider sets the object at it plus its offset.
+    private Vector3 startPosition;
     // Use this for initialization
     void Start()
     {
+        startPosition = transform.position;
         // Squared radius of a sphere whose radius is half the start distance from the origin. A
         // start of (2, 4, 4) gives 1 + 4 + 4 = 9. It is fixed here and shared by all three
         // handlers.
@@ -53,8 +56,8 @@ public class Test : MonoBehaviour
 
             }
             prevX = x_slider.value;
-            transform.position = new Vector3(transform.position.x + x_slider.value, transform.position.y + valY, transform.position.z);
-            x.text = "X = " + (transform.position.x + x_slider.value);
+            transform.position = new Vector3(startPosition.x + x_slider.value, startPosition.y + valY, startPosition.z);
+            x.text = "X = " + transform.position.x;
             y_slider.value = valY;
             y.text = "Y = " + transform.position.y;
         }
@@ -80,8 +83,8 @@ public class Test : MonoBehaviour
                 }
 
             }
-            transform.position = new Vector3(transform.position.x + valX, transform.position.y + y_slider.value, transform.position.z);
-            y.text = "Y = " + (y_slider.value + transform.position.y);
+            transform.position = new Vector3(startPosition.x + valX, startPosition.y + y_slider.value, startPosition.z);
+            y.text = "Y = " + transform.position.y;
             x_slider.value = valX;
             x.text = "X = " + transform.position.x;
         }
@@ -105,8 +108,8 @@ public class Test : MonoBehaviour
                 }
 
             }
-            transform.position = new Vector3(transform.position.x + valZ, transform.position.y, transform.position.z + z_slider.value);
-            z.text = "Z = " + (z_slider.value + transform.position.z);
+            transform.position = new Vector3(startPosition.x + valZ, startPosition.y, startPosition.z + z_slider.value);
+            z.text = "Z = " + transform.position.z;
             x_slider.value = valZ;
             x.text = "X = " + transform.position.x;
         }

@@ -1,5 +1,6 @@
 using ELVIVEX.SuperLevelOptimizer;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class TestSceneTests : GameTest
@@ -7,15 +8,18 @@ public class TestSceneTests : GameTest
 	static Vector3 Sphere () => Find ("Sphere").transform.position;
 
 	[Fact]
-	public void EachSliderMovesTheObjectWithItsPartnerOffsetOnTheSphere ()
+	public void EachSliderSetsTheObjectAtItsStartPlusAnOffsetOnTheSphere ()
 	{
 		// The sphere of (2, 4, 4): Cons is 9, so 2 pairs with about 2.24 and 1 with about 2.83.
-		Run ("load Test", "set XSlider 2");
+		Run ("load Test", "set XSlider 2", "set XSlider 2");
 		Assert.Equal (new[] { 4, 6.24f, 4 }, new[] { Sphere ().x, Sphere ().y, Sphere ().z }, new Near ());
+		Assert.Equal ("X = 4", Find ("X").GetComponent<Text> ().text);
 		Run ("set YSlider 1");
-		Assert.Equal (new[] { 6.83f, 7.24f, 4 }, new[] { Sphere ().x, Sphere ().y, Sphere ().z }, new Near ());
+		Assert.Equal (new[] { 4.83f, 5, 4 }, new[] { Sphere ().x, Sphere ().y, Sphere ().z }, new Near ());
+		Assert.Equal ("Y = 5", Find ("Y").GetComponent<Text> ().text);
 		Run ("set ZSlider 2");
-		Assert.Equal (new[] { 9.07f, 7.24f, 6 }, new[] { Sphere ().x, Sphere ().y, Sphere ().z }, new Near ());
+		Assert.Equal (new[] { 4.24f, 4, 6 }, new[] { Sphere ().x, Sphere ().y, Sphere ().z }, new Near ());
+		Assert.Equal ("Z = 6", Find ("Z").GetComponent<Text> ().text);
 	}
 
 	[Fact]
