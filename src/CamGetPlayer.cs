@@ -36,13 +36,13 @@ public class CamGetPlayer : MonoBehaviour {
         if (follow != string.Empty)
         {
             gFollowPoint = GameObject.FindGameObjectWithTag(follow);
-            vCam.Follow = cars[GameManager.car_no].gameObject.transform;;
+            vCam.Follow = cars[GameManager.car_no].gameObject.transform;
             
         }
         if (look != string.Empty)
         {
             gLookatPoint = GameObject.FindGameObjectWithTag(look);
-            vCam.LookAt = cars[GameManager.car_no].gameObject.transform;;
+            vCam.LookAt = cars[GameManager.car_no].gameObject.transform;
             
         }
     }

@@ -173,8 +173,7 @@ public class GameManager : MonoBehaviour
             Cars[temp_num2[rand_num]].gameObject.GetComponent<Rigidbody>().mass -= 15 * (lvl_no + 1);
 
             Cars[temp_num2[rand_num]].gameObject.GetComponent<RCC_CarControllerV3>().canControl = true;
-            RCC_CarControllerV3 temp_control = Cars[temp_num2[rand_num]].gameObject.GetComponent<RCC_CarControllerV3>();
-            rcc_canv.GetVehicle(temp_control);
+            rcc_canv.GetVehicle(Cars[temp_num2[rand_num]].gameObject.GetComponent<RCC_CarControllerV3>());
             hieght_trigger.SetActive(true);
 
         }
@@ -331,8 +330,7 @@ public class GameManager : MonoBehaviour
         box_pause.gameObject.SetActive(true);
         if (GameObject.FindGameObjectWithTag("bgm"))
         {
-            GameObject obj = GameObject.FindGameObjectWithTag("bgm");
-            obj.gameObject.GetComponent<AudioSource>().volume = 0.2f;
+            GameObject.FindGameObjectWithTag("bgm").GetComponent<AudioSource>().volume = 0.2f;
 
         }
 
@@ -346,8 +344,7 @@ public class GameManager : MonoBehaviour
         ad.ShowUnity();
         if (GameObject.FindGameObjectWithTag("bgm"))
         {
-            GameObject obj = GameObject.FindGameObjectWithTag("bgm");
-            obj.gameObject.GetComponent<AudioSource>().volume = 1f;
+            GameObject.FindGameObjectWithTag("bgm").GetComponent<AudioSource>().volume = 1f;
 
         }
         LoadingBarScript.LoadingSceneName = "MainMenu";
@@ -358,8 +355,7 @@ public class GameManager : MonoBehaviour
         button_click.Play();
         if (GameObject.FindGameObjectWithTag("bgm"))
         {
-            GameObject obj = GameObject.FindGameObjectWithTag("bgm");
-            obj.gameObject.GetComponent<AudioSource>().volume = 1f;
+            GameObject.FindGameObjectWithTag("bgm").GetComponent<AudioSource>().volume = 1f;
 
         }
         Time.timeScale = 1.0f;
