@@ -308,8 +308,8 @@ public class GameManager : MonoBehaviour
         Time.timeScale = 1.0f;
         // Range(0,3) yields 0 to 2, so ShowCB runs on about one in three calls and AdmobInter
         // otherwise.
-        int temp = Random.Range(0, 3);
-        if (temp == 1)
+        int ad_rand = Random.Range(0, 3);
+        if (ad_rand == 1)
         {
             ad.ShowCB();
         }
@@ -409,8 +409,8 @@ public class GameManager : MonoBehaviour
                 lvl_no = temp;
             }
         }
-        int temp1 = Random.Range(0, 3);
-        if (temp1 == 1)
+        int ad_rand = Random.Range(0, 3);
+        if (ad_rand == 1)
         {
             ad.ShowCB();
         }

@@ -102,19 +102,19 @@ public class MainMenu : MonoBehaviour
 				mainMixer.SetFloat ("sfxVol", sfxLevel);
 		}
 
-		public void SetMasterLevel (float sfxLevel)
+		public void SetMasterLevel (float masterLevel)
 		{
-				mainMixer.SetFloat ("masterVol", sfxLevel);
+				mainMixer.SetFloat ("masterVol", masterLevel);
 		}
 
-		IEnumerator LoadNewScene (int sceneName)
+		IEnumerator LoadNewScene (int sceneIndex)
 		{
 				if (Loading)
 						Loading.SetActive (true);
 
 				// The short delay lets the loading panel show before the async load begins.
 				yield return new WaitForSeconds (0.5f);
-				AsyncOperation async = SceneManager.LoadSceneAsync (sceneName);
+				AsyncOperation async = SceneManager.LoadSceneAsync (sceneIndex);
 				while (!async.isDone) {
 						float progress = Mathf.Clamp01 (async.progress / 0.9f);
 						if (loadingFillBar)

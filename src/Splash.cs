@@ -17,13 +17,13 @@ public class Splash : MonoBehaviour
         StartCoroutine(LoadNewScene(LoadingSceneNumber));
     }
 
-    IEnumerator LoadNewScene(int sceneName)
+    IEnumerator LoadNewScene(int sceneIndex)
     {
         // The bar stays hidden for waitTime seconds before loading starts.
         yield return new WaitForSeconds(waitTime);
         sliderBar.gameObject.SetActive(true);
 
-        AsyncOperation async = SceneManager.LoadSceneAsync(sceneName);
+        AsyncOperation async = SceneManager.LoadSceneAsync(sceneIndex);
 
         while (!async.isDone)
         {
