@@ -26,9 +26,9 @@ public class GameManager : MonoBehaviour
     public AudioSource button_click;
     public RCC_DashboardInputs rcc_canv;
     public RCC_FixedCamera fix_cam;
-    private List<int> temp_num = new List<int>();
+    private List<int> played_slots = new List<int>();
     private List<int> temp_num1 = new List<int>();
-    private List<int> temp_num2 = new List<int>();
+    private List<int> picked_cars = new List<int>();
     AdsShower ad;
     public GameObject cm;
 
@@ -65,9 +65,9 @@ public class GameManager : MonoBehaviour
 
                 // Rejection sampling keeps the indices unique; it terminates because only 5 of 10
                 // are taken.
-                if (!temp_num2.Contains(temp_rand1))
+                if (!picked_cars.Contains(temp_rand1))
                 {
-                    temp_num2.Add(temp_rand1);
+                    picked_cars.Add(temp_rand1);
                 }
                 else
                 {
@@ -133,10 +133,10 @@ public class GameManager : MonoBehaviour
             {
                 temp_rand = Random.Range(0, 5);
 
-                if (!temp_num.Contains(temp_rand))
+                if (!played_slots.Contains(temp_rand))
                 {
 
-                    temp_num.Add(temp_rand);
+                    played_slots.Add(temp_rand);
                 }
                 else
                 {
@@ -155,25 +155,25 @@ public class GameManager : MonoBehaviour
 
             Debug.Log(rand_num);
 
-            // rand_num indexes temp_num2, not Cars directly, which maps a slot to the real car
+            // rand_num indexes picked_cars, not Cars directly, which maps a slot to the real car
             // index.
-            Cars[temp_num2[rand_num]].gameObject.GetComponent<Player>().enabled = true;
+            Cars[picked_cars[rand_num]].gameObject.GetComponent<Player>().enabled = true;
 
 
 
 
             rcc_cam.transform.position = temp_cam_pos.gameObject.transform.position;
             rcc_cam.transform.rotation = temp_cam_pos.gameObject.transform.rotation;
-            rcc_cam.gameObject.GetComponent<RCC_Camera>().playerCar = Cars[temp_num2[rand_num]].transform;
-            fix_cam.currentCar = Cars[temp_num2[rand_num]].transform;
+            rcc_cam.gameObject.GetComponent<RCC_Camera>().playerCar = Cars[picked_cars[rand_num]].transform;
+            fix_cam.currentCar = Cars[picked_cars[rand_num]].transform;
             // Speed rises and mass falls with the level; at lvl_no 2 that adds 30 to maxspeed and
             // removes 45 from mass, so the mass must exceed 15 * (lvl_no + 1).
-            Cars[temp_num2[rand_num]].gameObject.GetComponent<RCC_CarControllerV3>().maxspeed += 10 * (lvl_no + 1);
+            Cars[picked_cars[rand_num]].gameObject.GetComponent<RCC_CarControllerV3>().maxspeed += 10 * (lvl_no + 1);
 
-            Cars[temp_num2[rand_num]].gameObject.GetComponent<Rigidbody>().mass -= 15 * (lvl_no + 1);
+            Cars[picked_cars[rand_num]].gameObject.GetComponent<Rigidbody>().mass -= 15 * (lvl_no + 1);
 
-            Cars[temp_num2[rand_num]].gameObject.GetComponent<RCC_CarControllerV3>().canControl = true;
-            rcc_canv.GetVehicle(Cars[temp_num2[rand_num]].gameObject.GetComponent<RCC_CarControllerV3>());
+            Cars[picked_cars[rand_num]].gameObject.GetComponent<RCC_CarControllerV3>().canControl = true;
+            rcc_canv.GetVehicle(Cars[picked_cars[rand_num]].gameObject.GetComponent<RCC_CarControllerV3>());
             hieght_trigger.SetActive(true);
 
         }
@@ -206,7 +206,7 @@ public class GameManager : MonoBehaviour
     }
     public void rcar()
     {
-        Cars[temp_num2[rand_num]].gameObject.GetComponent<RCC_CarControllerV3>().rCar();
+        Cars[picked_cars[rand_num]].gameObject.GetComponent<RCC_CarControllerV3>().rCar();
     }
     public void kinematic()
     {
@@ -219,7 +219,7 @@ public class GameManager : MonoBehaviour
     IEnumerator kin_wait()
     {
         yield return new WaitForSeconds(2.5f);
-        Cars[temp_num2[rand_num]].gameObject.GetComponent<Rigidbody>().isKinematic = false;
+        Cars[picked_cars[rand_num]].gameObject.GetComponent<Rigidbody>().isKinematic = false;
 
     }
 
@@ -434,12 +434,12 @@ public class GameManager : MonoBehaviour
 
         // Raising Priority makes this virtual camera take over from others of lower priority.
         cm.gameObject.GetComponent<Cinemachine.CinemachineVirtualCamera>().Priority++;
-        cm.gameObject.GetComponent<Cinemachine.CinemachineVirtualCamera>().LookAt = Cars[temp_num2[rand_num]].transform;
-        cm.gameObject.GetComponent<Cinemachine.CinemachineVirtualCamera>().Follow = Cars[temp_num2[rand_num]].transform;
+        cm.gameObject.GetComponent<Cinemachine.CinemachineVirtualCamera>().LookAt = Cars[picked_cars[rand_num]].transform;
+        cm.gameObject.GetComponent<Cinemachine.CinemachineVirtualCamera>().Follow = Cars[picked_cars[rand_num]].transform;
         StartCoroutine(cam_wait());
         for (int i = 0; i < 5; i++)
         {
-            Cars[temp_num2[i]].gameObject.GetComponent<Rigidbody>().isKinematic = true;
+            Cars[picked_cars[i]].gameObject.GetComponent<Rigidbody>().isKinematic = true;
         }
 
     }
@@ -455,6 +455,6 @@ public class GameManager : MonoBehaviour
     {
         rcc_cam.SetActive(false);
         cm.gameObject.GetComponent<Cinemachine.CinemachineVirtualCamera>().Priority++;
-        cm.gameObject.GetComponent<Cinemachine.CinemachineVirtualCamera>().LookAt = Cars[temp_num2[rand_num]].transform;
+        cm.gameObject.GetComponent<Cinemachine.CinemachineVirtualCamera>().LookAt = Cars[picked_cars[rand_num]].transform;
     }
 }

@@ -16,7 +16,7 @@ public class LoadingBarScript : MonoBehaviour
     public Text loading_dot1;
     public Text loading_dot2;
     public Text loading_dot3;
-    bool flag=true;
+    bool startDots=true;
 	// Use this for initialization
 	void Start () {
 		
@@ -39,12 +39,12 @@ public class LoadingBarScript : MonoBehaviour
        
         while (!async.isDone)
         {
-            if (flag)
+            if (startDots)
             {
                 // The dot animation is started once; it restarts itself every 0.6 s until the
                 // scene unloads it.
                 StartCoroutine("dot");
-                flag = false;
+                startDots = false;
             }
            
             // Async progress stops at 0.9 until activation, so dividing by 0.9 maps it to 0 to 1.

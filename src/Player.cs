@@ -18,9 +18,9 @@ public class Player : MonoBehaviour
     public GameObject rcc_canv;
     public int[] target_hieght;
     bool point_flag = false;
-    bool f1 = true;
-    bool f2 = true;
-    bool f3 = true;
+    bool cam_reset_150 = true;
+    bool cam_reset_100 = true;
+    bool cam_reset_50 = true;
     float prev_dis;
     float dis;
     public GameObject[] vcam_arr;
@@ -89,16 +89,16 @@ public class Player : MonoBehaviour
                 }
                 else if(dis >= 50f && dis < 100f)
                 {
-                    // The f flags make each band's camera restart and time-scale reset run once
-                    // per turn; they are set back to true on ground contact.
-                    if(f3 == true)
+                    // The cam_reset flags make each band's camera restart and time-scale reset run
+                    // once per turn; they are set back to true on ground contact.
+                    if(cam_reset_50 == true)
                     {
                         Time.timeScale = 1f;
                         cam.SetActive(false);
                         // Turning the object off and on again makes Unity run its OnDisable and
                         // OnEnable.
                         cam.SetActive(true);
-                        f3 = false;
+                        cam_reset_50 = false;
                     }
                         vcam_arr[1].gameObject.SetActive(true);
                         cam.transform.position = vcam_arr[1].transform.position;
@@ -108,12 +108,12 @@ public class Player : MonoBehaviour
                 }
                 else if (dis >= 100f && dis < 150f)
                 {
-                    if (f2 == true)
+                    if (cam_reset_100 == true)
                     {
                         Time.timeScale = 1f;
                         cam.SetActive(false);
                         cam.SetActive(true);
-                        f2 = false;
+                        cam_reset_100 = false;
                     }
                     vcam_arr[2].gameObject.SetActive(true);
                     cam.transform.position = vcam_arr[2].transform.position;
@@ -123,12 +123,12 @@ public class Player : MonoBehaviour
                 }
                 else if (dis >= 150f && dis < 200f)
                 {
-                    if (f1 == true)
+                    if (cam_reset_150 == true)
                     {
                         Time.timeScale = 1f;
                         cam.SetActive(false);
                         cam.SetActive(true);
-                        f1 = false;
+                        cam_reset_150 = false;
                     }
                     vcam_arr[3].gameObject.SetActive(true);
                     cam.transform.position = vcam_arr[3].transform.position;
@@ -168,9 +168,9 @@ public class Player : MonoBehaviour
             cam.SetActive(false);
             rcc_cam.SetActive(true);
             StartCoroutine(wait());
-            f1 = true;
-            f2 = true;
-            f3 = true;
+            cam_reset_150 = true;
+            cam_reset_100 = true;
+            cam_reset_50 = true;
         }
 
         if(col.gameObject.tag == "cam_change")

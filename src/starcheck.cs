@@ -8,10 +8,10 @@ public class starcheck : MonoBehaviour
     void Start()
     {
         Debug.Log(PlayerPrefs.GetInt("lvlstar" + levelNum));
-        int blink = PlayerPrefs.GetInt("lvlstar" + levelNum);
+        int savedStars = PlayerPrefs.GetInt("lvlstar" + levelNum);
         // Turns on the first N stars, where N is the saved count for levelNum. A missing key gives
         // none, and N is capped at stars.Length.
-        for(int i=0, j=blink; j>0 && i<stars.Length; i++,j--)
+        for(int i=0, j=savedStars; j>0 && i<stars.Length; i++,j--)
         {
             stars[i].SetActive(true);
         }
